@@ -119,7 +119,7 @@ public class pnlWinCTL : MonoBehaviour
             _coin = Func._instance.CoinAfterGame;
             Func._instance.CoinAfterGame += _coin / 2;
             _coinAFterGame.text = Func._instance.CoinAfterGame.ToString();
-            Func._instance.Coin += Func._instance.CoinAfterGame;
+            Func._instance.Coin += _coin / 2;
             Func._instance._buttonSound();
             x50.gameObject.transform.parent.gameObject.SetActive(false);
         });
