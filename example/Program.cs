@@ -102,6 +102,7 @@ public class Host
             Input.mousePosition = points[i];
             Input.mouseDown = i == 0;
             Input.mouseHeld = true;
+            Input.mouseUp = false;
             Engine.Frame();
         }
         Input.mouseDown = Input.mouseHeld = false;
