@@ -192,7 +192,11 @@ public static class Scenes
         star._3 = Hidden("Count3", canvas);
         star._2 = Hidden("Count2", canvas);
         star._1 = Hidden("Count1", canvas);
-        foreach (GameObject count in new[] { star._3, star._2, star._1 }) Tween<TweenScale>(count, Vector3.zero, Vector3.one);
+        foreach (GameObject count in new[] { star._3, star._2, star._1 })
+        {
+            Tween<TweenScale>(count, Vector3.zero, Vector3.one);
+            count.AddComponent<UILabel>().text = count.name.Substring(5);
+        }
         star._effectWin = Hidden("EffectWin", canvas);
 
         pnlWinCTL win = Obj("PnlWin", canvas).AddComponent<pnlWinCTL>();
@@ -244,6 +248,7 @@ public static class Scenes
     static GameObject WinStar(string name, GameObject parent, Action finished)
     {
         GameObject star = Hidden(name, parent);
+        star.AddComponent<UISprite>().spriteName = "star";
         Tween<TweenScale>(star, Vector3.zero, Vector3.one, finished).enabled = true;
         return star;
     }
