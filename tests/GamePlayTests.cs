@@ -154,23 +154,15 @@ public class GamePlayTests : GameTest
         Assert.True(Func._instance.IsWin);
     }
 
-    [Fact]
-    public void ThoatCompletesOnLeavingAndReopensWhileInside()
+    [Theory]
+    [InlineData(41, "TriggerExit Wood Water", "TriggerStay Wood Water")]
+    [InlineData(12, "TriggerStay SwingButton Ball(Clone)", "TriggerExit SwingButton Ball(Clone)")]
+    public void ThoatAndStayCompleteAndReopen(int level, string complete, string reopen)
     {
-        Play(41);
-        Run("contact TriggerExit Wood Water");
+        Play(level);
+        Run("contact " + complete);
         Assert.True(Func._instance.IsWin);
-        Run("contact TriggerStay Wood Water");
-        Assert.False(Func._instance.IsWin);
-    }
-
-    [Fact]
-    public void StayCompletesInsideAndReopensOnLeaving()
-    {
-        Play(12);
-        Run("contact TriggerStay SwingButton Ball(Clone)");
-        Assert.True(Func._instance.IsWin);
-        Run("contact TriggerExit SwingButton Ball(Clone)");
+        Run("contact " + reopen);
         Assert.False(Func._instance.IsWin);
     }
 

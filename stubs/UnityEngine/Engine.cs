@@ -117,8 +117,7 @@ namespace UnityEngine
             if (m == null) return;
             try
             {
-                object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (result is IEnumerator routine) StartCoroutine(mb, routine);
+                m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {
@@ -200,11 +199,6 @@ namespace UnityEngine
 
         private static void Remove(Object o)
         {
-            if (o is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                return;
-            }
             var g = (GameObject)o;
             foreach (GameObject d in g.Tree().ToList())
             {

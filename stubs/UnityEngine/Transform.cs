@@ -1,12 +1,11 @@
 // Stand-in for Unity's Transform and RectTransform: parent and children in order, local
 // position, scale and z rotation, and world position through the parents.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -20,11 +19,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.GetEnumerator();
         }
 
         private float WorldAngle => localEulerAngles.z + (parent == null ? 0 : parent.WorldAngle);
