@@ -164,7 +164,7 @@ public static class Scenes
     public static void GamePlay(GameObject boot)
     {
         Camera();
-        GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
+        GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas), typeof(ScaleGamePlay));
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
         GameObject frame = Obj("KhungGamePlay", canvas, typeof(RectTransform));
         ((RectTransform)frame.transform).sizeDelta = new Vector2(960, 540);

@@ -206,7 +206,7 @@ public class PartsTests : GameTest
         Run("menu");
         Assert.Equal(5, PlayerPrefs.GetInt("IsTheFirstTime"));
         Assert.True(PlayerPrefs.HasKey("IsTheFirstTime"));
-        Scene(() => New("Scaler").AddComponent<ScaleGamePlay>());
+        Run("play 1");
         Assert.Contains("1280", output.ToString());
     }
 }
