@@ -73,7 +73,7 @@ namespace UnityEngine
         {
             if (activeSelf == value) return;
             activeSelf = value;
-            if (!Live) return;
+            if (!Live || Engine.building) return;
             if (value) Engine.Awaken(this);
             else foreach (MonoBehaviour mb in Tree().SelectMany(g => g.components).OfType<MonoBehaviour>()) mb.StopAllCoroutines();
         }
