@@ -45,10 +45,10 @@ public static class Scenes
             p.to = to;
             g.transform.localPosition = from;
         }
-        else
+        else if (tween is TweenScale s)
         {
-            ((TweenScale)(object)tween).from = from;
-            ((TweenScale)(object)tween).to = to;
+            s.from = from;
+            s.to = to;
         }
         tween.enabled = false;
         tween.SetOnFinished(finished);

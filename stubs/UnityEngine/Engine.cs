@@ -89,10 +89,12 @@ namespace UnityEngine
             return SceneObjects().Where(g => g.activeInHierarchy);
         }
 
-        private static List<MonoBehaviour> Behaviours()
+        internal static List<T> ActiveComponents<T>()
         {
-            return ActiveObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            return ActiveObjects().SelectMany(g => g.components).OfType<T>().ToList();
         }
+
+        private static List<MonoBehaviour> Behaviours() => ActiveComponents<MonoBehaviour>();
 
         internal static void Awaken(GameObject root)
         {
@@ -192,7 +194,7 @@ namespace UnityEngine
         {
             inFixed = true;
             foreach (MonoBehaviour mb in Behaviours()) if (mb.enabled && mb.started) Call(mb, "FixedUpdate");
-            foreach (Rigidbody2D body in ActiveObjects().SelectMany(g => g.components).OfType<Rigidbody2D>().ToList()) body.Step(Time.fixedDeltaTime);
+            foreach (Rigidbody2D body in ActiveComponents<Rigidbody2D>()) body.Step(Time.fixedDeltaTime);
             ResumeWhere(c => c.wait is WaitForFixedUpdate);
             inFixed = false;
         }

@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.ActiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.ActiveComponents<T>().FirstOrDefault();
         }
     }
 
