@@ -192,9 +192,9 @@ public static class Scenes
         star._3 = Hidden("Count3", canvas);
         star._2 = Hidden("Count2", canvas);
         star._1 = Hidden("Count1", canvas);
-        foreach (GameObject count in new[] { star._3, star._2, star._1 })
+        foreach ((GameObject count, Action hide) in new (GameObject, Action)[] { (star._3, star._hide3), (star._2, star._hide2), (star._1, star._hide1) })
         {
-            Tween<TweenScale>(count, Vector3.zero, Vector3.one);
+            Tween<TweenScale>(count, Vector3.zero, Vector3.one, hide);
             count.AddComponent<UILabel>().text = count.name.Substring(5);
         }
         star._effectWin = Hidden("EffectWin", canvas);

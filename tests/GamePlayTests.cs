@@ -124,6 +124,7 @@ public class GamePlayTests : GameTest
         Assert.False(Star._pnlWin.activeSelf);
         Run("wait 1");
         Assert.True(Star._pnlWin.activeSelf);
+        Assert.False(Star._3.activeSelf || Star._2.activeSelf);
         Assert.False(Star._khungGamePlay.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Level6"));
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(png)[..4]);
