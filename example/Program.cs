@@ -50,9 +50,8 @@ public class Host
                     Engine.Frame();
                     break;
                 case "key" when w.Length == 2 && w[1] == "escape":
-                    Input.keys.Add(KeyCode.Escape);
+                    Input.keysDown.Add(KeyCode.Escape);
                     Engine.Frame();
-                    Input.keys.Clear();
                     break;
                 case "draw":
                     Draw(w.Skip(1).Select(Point).ToArray());

@@ -32,9 +32,7 @@ public class MainMenuCTL : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held, so this block can run repeatedly during
-        // one press.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // While the shop is open, Escape closes it instead of quitting.
             if (Func._instance.NowPnlShow == "Shop")
@@ -42,6 +40,7 @@ public class MainMenuCTL : MonoBehaviour
                 _BGnone.SetActive(false);
                 TweenPosition _tween = _pnlShop.GetComponent<TweenPosition>();
                 _tween.ResetToBeginning();
+                Func._instance.NowPnlShow = string.Empty;
             }
             else
             {
@@ -51,6 +50,7 @@ public class MainMenuCTL : MonoBehaviour
             Func._instance._buttonSound();
         }
         // Runs all queued actions within this frame, in the order they were enqueued.
+        lock (ExecuteOnMainThread)
         while (ExecuteOnMainThread.Count > 0)
         {
             ExecuteOnMainThread.Dequeue().Invoke();
@@ -95,6 +95,7 @@ public class MainMenuCTL : MonoBehaviour
     }
     public void callprocesscongtien()
     {
+        lock (ExecuteOnMainThread)
         ExecuteOnMainThread.Enqueue(() =>
         {
             // Each rewarded ad adds 30 coins, and the floating label shows the same amount.

@@ -131,7 +131,7 @@ public class MissonCon : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (_type == MissionType.Cham_Thoat || (_type == MissionType.Stay && other.transform.tag == _other))
+        if ((_type == MissionType.Cham_Thoat || _type == MissionType.Stay) && other.transform.tag == _other)
         {
             _isCheck = false;
             _chuaHoanThanh();

@@ -45,9 +45,9 @@ public class SpringPush : MonoBehaviour
     public IEnumerator _push(Rigidbody2D _r, Vector3 dir, int count, GameObject destroys, float time)
     {
         yield return new WaitForSeconds(time);
+        int x = 500;
         for (int i = 0; i < count; i++)
         {
-            int x = 500;
             if (_r == null)
             {
                 break;

@@ -13,7 +13,7 @@ public class pnlCTL : MonoBehaviour
     {
 
         //Activated when the back key is pressed
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             //PanelADs.  
             if (Func._instance.NowPnlShow == "Ads")
@@ -21,6 +21,8 @@ public class pnlCTL : MonoBehaviour
                 _pnlBG.SetActive(false);
                 TweenPosition _pntAds = _pnlADs.GetComponent<TweenPosition>();
                 _pntAds.ResetToBeginning();
+                Func._instance.NowPnlShow = string.Empty;
+                _Line.GetComponent<LinePhysics>().enabled = true;
                 if (Func._instance.CountLine == 0)
                 {
                     Time.timeScale = 0;
@@ -38,6 +40,8 @@ public class pnlCTL : MonoBehaviour
                 _pntHint.ResetToBeginning();
                 TweenPosition _Line = _LineHint.GetComponent<TweenPosition>();
                 _Line.ResetToBeginning();
+                Func._instance.NowPnlShow = string.Empty;
+                this._Line.GetComponent<LinePhysics>().enabled = true;
                 if (Func._instance.CountLine == 0)
                 {
                     Time.timeScale = 0;
@@ -53,6 +57,8 @@ public class pnlCTL : MonoBehaviour
                 _pnlBG.SetActive(false);
                 TweenPosition _pntStore = _pnlStore.GetComponent<TweenPosition>();
                 _pntStore.ResetToBeginning();
+                Func._instance.NowPnlShow = string.Empty;
+                _Line.GetComponent<LinePhysics>().enabled = true;
                 if (Func._instance.CountLine == 0)
                 {
                     Time.timeScale = 0;
@@ -132,6 +138,7 @@ public class pnlCTL : MonoBehaviour
         _pnlBG.SetActive(false);
         TweenPosition _pntHint = _pnlHint.GetComponent<TweenPosition>();
         _pntHint.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         TweenPosition _hintctl = _LineHint.GetComponent<TweenPosition>();
         _hintctl.ResetToBeginning();
@@ -174,6 +181,7 @@ public class pnlCTL : MonoBehaviour
         {
             _pntStore.ResetToBeginning();
         }
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         Func._instance._buttonSound();
     }
@@ -196,6 +204,7 @@ public class pnlCTL : MonoBehaviour
         _pnlBG.SetActive(false);
         TweenPosition _pntStore = _pnlStore.GetComponent<TweenPosition>();
         _pntStore.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         if (Func._instance.CountLine == 0)
         {

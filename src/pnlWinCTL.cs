@@ -115,6 +115,7 @@ public class pnlWinCTL : MonoBehaviour
     }   
     public void callprocesscongtien()
     {
+        lock (ExecuteOnMainThread)
         ExecuteOnMainThread.Enqueue(() => {
             _coin = Func._instance.CoinAfterGame;
             Func._instance.CoinAfterGame += _coin / 2;
@@ -137,6 +138,7 @@ public class pnlWinCTL : MonoBehaviour
 
     private void Update()
     {
+        lock (ExecuteOnMainThread)
         while (ExecuteOnMainThread.Count > 0)
         {
             ExecuteOnMainThread.Dequeue()();

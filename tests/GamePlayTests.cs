@@ -136,7 +136,7 @@ public class GamePlayTests : GameTest
     public void AReopenedMissionCancelsTheWin()
     {
         Play(31);
-        Run("contact TriggerEnter BlueCupButton BlueBall");
+        Run("contact TriggerEnter BlueCupButton BlueBall", "contact TriggerExit BlueCupButton Ball(Clone)");
         Assert.True(Star._3.activeSelf);
         Run("contact TriggerExit BlueCupButton BlueBall");
         Assert.False(Func._instance.IsWin);
@@ -292,6 +292,10 @@ public class GamePlayTests : GameTest
         Assert.Equal(new Vector3(1529, 0), Obj("LineHint").transform.localPosition);
         Assert.True(Get<LinePhysics>("LineDrawer").enabled);
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal("", Func._instance.NowPnlShow);
+        Run("click Panels _showPnlAds", "click Panels _yesAds", "key escape");
+        Assert.True(Get<LinePhysics>("LineDrawer").enabled);
+        Assert.Equal("", Func._instance.NowPnlShow);
     }
 
     [Theory]
@@ -307,6 +311,8 @@ public class GamePlayTests : GameTest
         Assert.Equal(timeScale, Time.timeScale);
         Assert.Equal(new Vector3(0, -732), Obj("PnlAds").transform.localPosition);
         Assert.False(Application.quitRequested);
+        Assert.True(Get<LinePhysics>("LineDrawer").enabled);
+        Assert.Equal("", Func._instance.NowPnlShow);
     }
 
     [Fact]
@@ -321,5 +327,11 @@ public class GamePlayTests : GameTest
         Assert.Equal(new Vector3(0, -773), Obj("PnlStore").transform.localPosition);
         Assert.True(Get<LinePhysics>("LineDrawer").enabled);
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal("", Func._instance.NowPnlShow);
+        Run("click Panels _showPnlStore", "wait 1", "key escape");
+        Assert.True(Get<LinePhysics>("LineDrawer").enabled);
+        Assert.False(Application.quitRequested);
+        Run("key escape");
+        Assert.True(Application.quitRequested);
     }
 }

@@ -57,6 +57,9 @@ public class MenuTests : GameTest
         Run("click MainMenu _showShop", "wait 1", "key escape");
         Assert.Equal(new Vector3(0, -773), Obj("Shop").transform.localPosition);
         Assert.False(Application.quitRequested);
+        Run("key escape");
+        Assert.True(Application.quitRequested);
+        Application.quitRequested = false;
         Run("click MainMenu _quit");
         Assert.True(Application.quitRequested);
     }

@@ -55,7 +55,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             Application.quitRequested = false;
             GUI.texts.Clear();
-            Input.keys.Clear();
+            Input.keysDown.Clear();
             Input.mouseDown = Input.mouseHeld = Input.mouseUp = false;
             PlayerPrefs.values = null;
         }
@@ -188,6 +188,7 @@ namespace UnityEngine
             ResumeWhere(c => c.wait is WaitForEndOfFrame);
             foreach (Object o in destroyQueue.ToList()) Remove(o);
             destroyQueue.Clear();
+            Input.keysDown.Clear();
         }
 
         private static void FixedStep()

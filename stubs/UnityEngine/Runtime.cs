@@ -24,9 +24,10 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
         public static bool mouseDown, mouseHeld, mouseUp;
-        public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        /// <summary>The keys pressed since the last frame; the engine clears them at each frame's end.</summary>
+        public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
