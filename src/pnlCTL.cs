@@ -38,10 +38,10 @@ public class pnlCTL : MonoBehaviour
                 _pnlBG.SetActive(false);
                 TweenPosition _pntHint = _pnlHint.GetComponent<TweenPosition>();
                 _pntHint.ResetToBeginning();
-                TweenPosition _Line = _LineHint.GetComponent<TweenPosition>();
-                _Line.ResetToBeginning();
+                TweenPosition _hintctl = _LineHint.GetComponent<TweenPosition>();
+                _hintctl.ResetToBeginning();
                 Func._instance.NowPnlShow = string.Empty;
-                this._Line.GetComponent<LinePhysics>().enabled = true;
+                _Line.GetComponent<LinePhysics>().enabled = true;
                 if (Func._instance.CountLine == 0)
                 {
                     Time.timeScale = 0;
@@ -122,10 +122,10 @@ public class pnlCTL : MonoBehaviour
     }
     public void callprocesshint()
     {
-        TweenPosition _pnlHtintCtl = _pnlHint.GetComponent<TweenPosition>();
-        _pnlHtintCtl.enabled = true;
-        _pnlHtintCtl.from = new Vector3(1529, 0);
-        _pnlHtintCtl.to = new Vector3(0, 0);
+        TweenPosition _pnlHintCtl = _pnlHint.GetComponent<TweenPosition>();
+        _pnlHintCtl.enabled = true;
+        _pnlHintCtl.from = new Vector3(1529, 0);
+        _pnlHintCtl.to = new Vector3(0, 0);
         Func._instance.NowPnlShow = "Hint";
         TweenPosition _adsCTL2 = _pnlADs.GetComponent<TweenPosition>();
         _adsCTL2.ResetToBeginning();
