@@ -4,7 +4,7 @@ public class ScaleGamePlay : MonoBehaviour
 {
     public Vector2 _scaleOnRatio = new Vector2(0.1f, 0.1f);
     private Transform _myTran;
-    private float withHeightRaito;
+    private float widthHeightRatio;
     private void Start()
     {
         _myTran = transform;
@@ -12,7 +12,7 @@ public class ScaleGamePlay : MonoBehaviour
     }
     private void _setScale()
     {
-        withHeightRaito = ((float)Screen.width / (float)Screen.height) * (float)Screen.height;
-        Debug.Log(withHeightRaito);
+        widthHeightRatio = ((float)Screen.width / Screen.height) * Screen.height;
+        Debug.Log(widthHeightRatio);
     }
 }

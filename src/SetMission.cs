@@ -9,7 +9,7 @@ public class SetMission : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            setID id = transform.GetChild(i).transform.GetComponent<setID>();
+            setID id = transform.GetChild(i).GetComponent<setID>();
             if (id != null)
             {
                 if (id._type == setID.IdName.GreenCup)
@@ -187,9 +187,9 @@ public class SetMission : MonoBehaviour
     }
     private void _setMission(GameObject obj, MissonCon.MissionType type, string name, int count)
     {
-        MissonCon missionTo = obj.GetComponent<MissonCon>();
-        missionTo._type = type;
-        missionTo._other = name;
-        missionTo._numBallToWin = count;
+        MissonCon mission = obj.GetComponent<MissonCon>();
+        mission._type = type;
+        mission._other = name;
+        mission._numBallToWin = count;
     }
 }

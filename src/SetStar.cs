@@ -33,9 +33,9 @@ public class SetStar : MonoBehaviour
         Vector2 screenMax = new Vector2(width, height);
         Vector2 screenFrameMin = new Vector2(Mathf.Lerp(screenMin.x, screenMax.x, normalizedMin.x), Mathf.Lerp(screenMin.y, screenMax.y, normalizedMin.y));
         Vector2 screenFrameMax = new Vector2(Mathf.Lerp(screenMin.x, screenMax.x, normalizedMax.x), Mathf.Lerp(screenMin.y, screenMax.y, normalizedMax.y));
-        Vector2 screenFramSize = screenFrameMax - screenFrameMin;
-        Func._instance.RectX = (int)screenFramSize.x;
-        Func._instance.RectY = (int)screenFramSize.y;
+        Vector2 screenFrameSize = screenFrameMax - screenFrameMin;
+        Func._instance.RectX = (int)screenFrameSize.x;
+        Func._instance.RectY = (int)screenFrameSize.y;
     }
     private IEnumerator _showDelay(float time, Transform trans)
     {
@@ -45,7 +45,7 @@ public class SetStar : MonoBehaviour
     }
     public void _hide3()
     {
-        _3.gameObject.SetActive(false);
+        _3.SetActive(false);
     }
     public void _hide2()
     {
@@ -69,15 +69,15 @@ public class SetStar : MonoBehaviour
         _c = null;
         if (_3.gameObject != null)
         {
-            _3.gameObject.SetActive(false);
+            _3.SetActive(false);
         }
         if (_2.gameObject != null)
         {
-            _2.gameObject.SetActive(false);
+            _2.SetActive(false);
         }
         if (_1.gameObject != null)
         {
-            _1.gameObject.SetActive(false);
+            _1.SetActive(false);
         }
         _effectWin.SetActive(false);
         Func._instance.IsWin = false;
@@ -125,13 +125,13 @@ public class SetStar : MonoBehaviour
         Vector2 screenMax = new Vector2(width, height);
         Vector2 screenFrameMin = new Vector2(Mathf.Lerp(screenMin.x, screenMax.x, normalizedMin.x), Mathf.Lerp(screenMin.y, screenMax.y, normalizedMin.y));
         Vector2 screenFrameMax = new Vector2(Mathf.Lerp(screenMin.x, screenMax.x, normalizedMax.x), Mathf.Lerp(screenMin.y, screenMax.y, normalizedMax.y));
-        Vector2 screenFramSize = screenFrameMax - screenFrameMin;
-        _tex = new Texture2D((int)screenFramSize.x + 1, (int)screenFramSize.y + 1, TextureFormat.RGB24, false);
-        _tex.ReadPixels(new Rect(screenFrameMin.x, screenFrameMin.y, screenFramSize.x, screenFramSize.y), 0, 0);
+        Vector2 screenFrameSize = screenFrameMax - screenFrameMin;
+        _tex = new Texture2D((int)screenFrameSize.x + 1, (int)screenFrameSize.y + 1, TextureFormat.RGB24, false);
+        _tex.ReadPixels(new Rect(screenFrameMin.x, screenFrameMin.y, screenFrameSize.x, screenFrameSize.y), 0, 0);
         _tex.Apply();
         _tex.wrapMode = TextureWrapMode.Clamp;
-        _img.sprite2D = Sprite.Create(_tex, new Rect(0f, 0f, screenFramSize.x, screenFramSize.y), new Vector2(0f, 0f));
-        _checkForder();
+        _img.sprite2D = Sprite.Create(_tex, new Rect(0f, 0f, screenFrameSize.x, screenFrameSize.y), new Vector2(0f, 0f));
+        _checkFolder();
         StartCoroutine(_saveImg());
         _effectWin.SetActive(true);
     }
@@ -147,7 +147,7 @@ public class SetStar : MonoBehaviour
         this.GetComponent<SetStar>().enabled = false;
         yield return null;
     }
-    private void _checkForder()
+    private void _checkFolder()
     {
         if (!System.IO.Directory.Exists("/sdcard/brainlines/"))
         {
