@@ -153,14 +153,14 @@ public class MagnetBall : MonoBehaviour
     {
         if (_isPlus)
         {
-            if (other.transform.gameObject.tag == "Ball-")
+            if (other.gameObject.tag == "Ball-")
             {
                 _isWinCheck = true;
             }
         }
         else
         {
-            if (other.transform.gameObject.tag == "Ball+")
+            if (other.gameObject.tag == "Ball+")
             {
                 _isWinCheck = true;
             }
@@ -171,14 +171,14 @@ public class MagnetBall : MonoBehaviour
     {
         if (_isPlus)
         {
-            if (other.transform.gameObject.tag == "Ball-")
+            if (other.gameObject.tag == "Ball-")
             {
                 _isWinCheck = false;
             }
         }
         else
         {
-            if (other.transform.gameObject.tag == "Ball+")
+            if (other.gameObject.tag == "Ball+")
             {
                 _isWinCheck = false;
             }

@@ -106,7 +106,7 @@ public class MainMenuCTL : MonoBehaviour
             _animCoin.GetComponent<UILabel>().text = "30";
             _animCoin.GetComponent<TweenPosition>().ResetToBeginning();
             _animCoin.GetComponent<TweenPosition>().enabled = true;
-        }); ;
+        });
     }
     public void _finishAnim()
     {

@@ -14,7 +14,7 @@ public class MiniCam : MonoBehaviour {
         _khungMission.SetActive(false);
     }
     public void _minCamMove(Vector3 posi) {
-        _minCam.transform.localPosition = new Vector3(posi.x,posi.y,-200);
+        _minCam.localPosition = new Vector3(posi.x,posi.y,-200);
     }
     public void _minCamHide() {
         _minCam.gameObject.SetActive(false);

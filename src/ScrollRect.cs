@@ -12,7 +12,7 @@ public class ScrollRect : MonoBehaviour
     private void Start()
     {
         distance = new float[_pnl.Length];
-        _pnlDis = (int)Mathf.Abs(_pnl[1].GetComponent<RectTransform>().anchoredPosition.x - _pnl[0].GetComponent<RectTransform>().anchoredPosition.x);
+        _pnlDis = (int)Mathf.Abs(_pnl[1].anchoredPosition.x - _pnl[0].anchoredPosition.x);
     }
     private void Update()
     {

@@ -40,7 +40,7 @@ public class SpringPush : MonoBehaviour
     {
         float currentY = transform.localPosition.y;
         float percentY = (currentY - minY) / space;
-        _body.transform.localScale = new Vector3(1, percentY, 1);
+        _body.localScale = new Vector3(1, percentY, 1);
     }
     public IEnumerator _push(Rigidbody2D _r, Vector3 dir, int count, GameObject destroys, float time)
     {

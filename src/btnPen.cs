@@ -31,20 +31,20 @@ public class btnPen : MonoBehaviour
 
         if (PlayerPrefs.GetInt("Pen" + _numPen.ToString()) == 1)
         {
-            this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
+            transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
         }
         else
         {
 
-            this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
+            transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
         }
 
 
         // The currently chosen pen shows Using, overriding the Use or Buy label set above.
         if (Func._instance.ChoicePen == _numPen)
         {
-            this.gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
-            this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
+            transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
+            transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
             GetComponent<UISprite>().spriteName = "imgChoice";
         }
     }
@@ -61,26 +61,26 @@ public class btnPen : MonoBehaviour
             // and run only if at least one is found.
             for (int i = 0; i < _penC.Length; i++)
             {
-                if (_penC[i].gameObject != this.gameObject)
+                if (_penC[i] != gameObject)
                 {
                     // Other buttons revert to the unselected look but keep Use or Buy according to
                     // their own ownership.
-                    _penC[i].gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnSelect";
+                    _penC[i].transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnSelect";
                     if (PlayerPrefs.GetInt("Pen" + _penC[i].GetComponent<btnPen>()._numPen) == 1)
                     {
-                        _penC[i].gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
+                        _penC[i].transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
 
                     }
                     else
                     {
-                        _penC[i].gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
+                        _penC[i].transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
 
                     }
                     _penC[i].GetComponent<UISprite>().spriteName = "KhungPen";
                 }
 
-                this.gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
-                this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
+                transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
+                transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
 
                 GetComponent<UISprite>().spriteName = "imgChoice";
                 // Ownership persists from here on, so a later click takes the owned branch and
@@ -119,25 +119,25 @@ public class btnPen : MonoBehaviour
             GameObject[] _penC = GameObject.FindGameObjectsWithTag("PenC");
             for (int i = 0; i < _penC.Length; i++)
             {
-                if (_penC[i].gameObject != this.gameObject)
+                if (_penC[i] != gameObject)
                 {
-                    _penC[i].gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnSelect";
+                    _penC[i].transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnSelect";
 
                     if (PlayerPrefs.GetInt("Pen" + _penC[i].GetComponent<btnPen>()._numPen) == 1)
                     {
-                        _penC[i].gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
+                        _penC[i].transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Use[Func._instance.LanguageI];
 
                     }
                     else
                     {
-                        _penC[i].gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
+                        _penC[i].transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Buy[Func._instance.LanguageI];
 
                     }
                     _penC[i].GetComponent<UISprite>().spriteName = "KhungPen";
                 }
 
-                this.gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
-                this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
+                transform.GetChild(0).GetComponent<UISprite>().spriteName = "btnChange";
+                transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = LanguageData.Using[Func._instance.LanguageI];
 
                 GetComponent<UISprite>().spriteName = "imgChoice";
                 PlayerPrefs.SetInt("Pen" + _numPen.ToString(), 1);

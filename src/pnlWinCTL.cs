@@ -122,7 +122,7 @@ public class pnlWinCTL : MonoBehaviour
             _coinAFterGame.text = Func._instance.CoinAfterGame.ToString();
             Func._instance.Coin += _coin / 2;
             Func._instance._buttonSound();
-            x50.gameObject.transform.parent.gameObject.SetActive(false);
+            x50.transform.parent.gameObject.SetActive(false);
         });
     }
 
