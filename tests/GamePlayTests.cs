@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 17: a level from its start to the win panel, and the in-game panels.</summary>
+/// <summary>A level from its start to the win panel, and the in-game panels.</summary>
 public class GamePlayTests : GameTest
 {
     static SetStar Star => Find<SetStar>();

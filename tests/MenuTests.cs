@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: the main menu and the shop; Func's saved state and language.</summary>
+/// <summary>The main menu and the shop; Func's saved state and language.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 to 26: the level parts. The plain level places the magnets and the counters; the other
+/// The level parts. The plain level places the magnets and the counters; the other
 /// parts get a small scene here, set up as a level prefab would hold them.
 /// </summary>
 public class PartsTests : GameTest
