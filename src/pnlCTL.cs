@@ -82,11 +82,11 @@ public class pnlCTL : MonoBehaviour
         {
             Time.timeScale = 0;
             _pnlADs.transform.localPosition = new Vector3(0, -732, 0);
-            TweenPosition _pnlADD = _pnlADs.GetComponent<TweenPosition>();
-            _pnlADD.ResetToBeginning();
-            _pnlADD.from = new Vector3(0, -732);
-            _pnlADD.to = new Vector3(0, 0);
-            _pnlADD.enabled = true;
+            TweenPosition _pntAds = _pnlADs.GetComponent<TweenPosition>();
+            _pntAds.ResetToBeginning();
+            _pntAds.from = new Vector3(0, -732);
+            _pntAds.to = new Vector3(0, 0);
+            _pntAds.enabled = true;
         }
 
         Func._instance._buttonSound();
