@@ -45,12 +45,13 @@ namespace UnityEngine
         {
             Vector3 p = parent == null ? world : parent.InverseTransformPoint(world);
             p = Rotate(p - localPosition, -localEulerAngles.z);
-            return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
+            return Unscale(p, localScale);
         }
 
-        private static float Div(float a, float b)
+        /// <summary>Divides a by b component by component; a zero scale gives 0.</summary>
+        private static Vector3 Unscale(Vector3 a, Vector3 b)
         {
-            return b == 0 ? 0 : a / b;
+            return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         }
 
         public Vector3 position
@@ -72,8 +73,7 @@ namespace UnityEngine
             position = pos;
             if (newParent != null)
             {
-                Vector3 ps = newParent.LossyScale;
-                scale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+                scale = Unscale(scale, newParent.LossyScale);
                 angle -= newParent.WorldAngle;
             }
             localScale = scale;
